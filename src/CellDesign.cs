@@ -2435,6 +2435,13 @@ namespace FlexReporter
 		private void CellDesign_Load(object sender, System.EventArgs e)
 		{
 			if(fileName =="")newFile_Click(null,null);
+			else
+			{
+				string name = fileName;
+				fileName = "";
+				CreateReporter(name);
+				LockedEdge(true);
+			}
 			stuffField = new StuffField();
 		}
 		private void SetCellButton()
