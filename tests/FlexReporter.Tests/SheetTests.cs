@@ -49,16 +49,18 @@ namespace FlexReporter.Tests
 			using(CellDesign form = Ui.Start(path))
 			{
 				Assert.Equal("总计", Ui.Grid(form).Cell(3, 3).Text);
-				Assert.Equal(path, form.FileName);
+				Ui.Menu(form, 0, "关  闭[&C]");
+				Assert.Equal(23, Ui.Grid(form).Rows);
+				Assert.Equal("", form.FileName);
 			}
 			File.Delete(path);
 		}
 
 		[Fact]
-		public void ClosedTemplateComesBackAsSaved()
+		public void SavedTemplateOpensAsItWas()
 		{
 			string path = TempFile(".flx");
-			using(CellDesign form = Ui.Start(path))
+			using(CellDesign form = Ui.Start())
 			{
 				Grid grid = Ui.Grid(form);
 				Cell cell = grid.Cell(3, 3);
@@ -78,13 +80,14 @@ namespace FlexReporter.Tests
 				grid.Row(4).Height = 40;
 				grid.Column(5).Width = 99;
 				grid.HPageBreaks.Add(5);
-				Ui.Menu(form, 0, "关  闭[&C]");
-				Assert.Equal(23, grid.Rows);
-				Assert.Equal("", form.FileName);
+				Ui.AnswerFile(path);
+				Ui.Menu(form, 0, "另存为[&A]");
 			}
 			using(CellDesign form = Ui.Start())
 			{
-				form.OpenFile(path);
+				Ui.AnswerFile(path);
+				Ui.Menu(form, 0, "打  开[&O]");
+				Assert.Equal(path, form.FileName);
 				Grid grid = Ui.Grid(form);
 				Cell cell = grid.Cell(3, 3);
 				Assert.Equal(8, grid.Rows);

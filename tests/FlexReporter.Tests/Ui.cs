@@ -98,7 +98,7 @@ namespace FlexReporter.Tests
 		}
 
 		/// <summary>
-		/// Answers the next dialog of type T that opens, from a timer on the UI thread.
+		/// Answers the next modal dialog of type T that opens, from a timer on the UI thread.
 		/// </summary>
 		public static void Answer<T>(Action<T> answer) where T : Form
 		{
@@ -107,7 +107,7 @@ namespace FlexReporter.Tests
 			timer.Tick += delegate
 			{
 				foreach(Form open in Application.OpenForms)
-					if(open is T && open.Visible)
+					if(open is T && open.Visible && open.Modal)
 					{
 						timer.Dispose();
 						answer((T)open);
@@ -115,6 +115,20 @@ namespace FlexReporter.Tests
 					}
 			};
 			timer.Start();
+		}
+
+		/// <summary>
+		/// Answers Mono's next open or save dialog with the path.
+		/// </summary>
+		public static void AnswerFile(string path)
+		{
+			Answer<Form>(d =>
+			{
+				foreach(Control c in d.Controls)
+					if(c.GetType() == typeof(System.Windows.Forms.ComboBox) && ((System.Windows.Forms.ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = path;
+				foreach(Control c in d.Controls)
+					if(c is Button && (c.Text == "Save" || c.Text == "Open")) ((Button)c).PerformClick();
+			});
 		}
 
 		public static T Control<T>(Form form, string name) where T : Control
