@@ -146,7 +146,8 @@ namespace FlexCell
 		}
 
 		/// <summary>
-		/// The sheet without the fixed row and column, a page at a time inside the margins.
+		/// The sheet without the fixed row and column, a page at a time inside the margins; a pixel
+		/// of the sheet is a hundredth of an inch.
 		/// </summary>
 		internal PrintDocument CreatePrintDocument()
 		{
@@ -164,8 +165,16 @@ namespace FlexCell
 				if(pages == null) pages = Pages(e.MarginBounds.Height);
 				e.HasMorePages = page + 1 < pages.Count;
 				if(pages.Count == 0) return;
-				e.Graphics.TranslateTransform(e.MarginBounds.Left, e.MarginBounds.Top);
-				DrawCells(e.Graphics, pages[page][0], pages[page][1], 1, Cols - 1, false);
+				// Mono's printer graphics drop text laid out in a rectangle, so the page is drawn
+				// on a bitmap at twice the size and that is printed.
+				using(Bitmap image = new Bitmap(e.MarginBounds.Width * 2, e.MarginBounds.Height * 2))
+				using(Graphics g = Graphics.FromImage(image))
+				{
+					g.Clear(Color.White);
+					g.ScaleTransform(2, 2);
+					DrawCells(g, pages[page][0], pages[page][1], 1, Cols - 1, false);
+					e.Graphics.DrawImage(image, e.MarginBounds);
+				}
 				page++;
 			};
 			return document;
