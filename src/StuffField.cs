@@ -33,12 +33,12 @@ namespace FlexReporter
 		private System.Windows.Forms.Button btnCancel;
 		private DataTable fields;
 
-		public ArrayList DataSources;
-		public DataTable FieldNames;
-		public string FieldFilter = "";
-		public string Expression = "";
-		public string Descript = "";
-		public string Caption = "";
+		public ArrayList DataSources { get; set; }
+		public DataTable FieldNames { get; set; }
+		public string FieldFilter { get; set; } = "";
+		public string Expression { get; set; } = "";
+		public string Descript { get; set; } = "";
+		public string Caption { get; set; } = "";
 
 		public StuffField()
 		{

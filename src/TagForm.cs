@@ -16,9 +16,9 @@ namespace FlexReporter
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnCancel;
 
-		public int TagOrder = -1;
-		public bool ClearSingleTag = false;
-		public bool ClearAllTag = false;
+		public int TagOrder { get; private set; } = -1;
+		public bool ClearSingleTag { get; private set; }
+		public bool ClearAllTag { get; private set; }
 
 		public TagForm()
 		{

@@ -28,24 +28,10 @@ namespace FlexCell
 
 		public class ButtonClickEventArgs : EventArgs
 		{
-			public readonly int Row;
-			public readonly int Col;
-			internal ButtonClickEventArgs(int row, int col)
-			{
-				Row = row;
-				Col = col;
-			}
 		}
 
 		public class RowColChangeEventArgs : EventArgs
 		{
-			public readonly int Row;
-			public readonly int Col;
-			internal RowColChangeEventArgs(int row, int col)
-			{
-				Row = row;
-				Col = col;
-			}
 		}
 
 		public event ButtonClickEventHandler ButtonClick;
@@ -101,7 +87,7 @@ namespace FlexCell
 		public FixedRowColStyleEnum FixedRowColStyle;
 		public MoveToEnum EnterKeyMoveTo = MoveToEnum.Down;
 		public int DefaultRowHeight = 20;
-		public int DefaultColWidth = 72;
+		private const int DefaultColWidth = 72;
 		public new Font DefaultFont = Control.DefaultFont;
 
 		public Grid()
@@ -117,13 +103,13 @@ namespace FlexCell
 		public int Rows
 		{
 			get { return rowLines.Count; }
-			set { Resize(true, value); }
+			set { SetLineCount(true, value); }
 		}
 
 		public int Cols
 		{
 			get { return colLines.Count; }
-			set { Resize(false, value); }
+			set { SetLineCount(false, value); }
 		}
 
 		public bool AutoRedraw
@@ -204,7 +190,7 @@ namespace FlexCell
 			activeCol = area.Left;
 			selection = area;
 			Changed();
-			if(moved && RowColChange != null) RowColChange(this, new RowColChangeEventArgs(activeRow, activeCol));
+			if(moved && RowColChange != null) RowColChange(this, new RowColChangeEventArgs());
 		}
 
 		/// <summary>
@@ -240,7 +226,7 @@ namespace FlexCell
 			Changed();
 		}
 
-		private void Resize(bool rows, int count)
+		private void SetLineCount(bool rows, int count)
 		{
 			List<Line> lines = rows ? rowLines : colLines;
 			if(count > lines.Count) InsertLines(rows, lines.Count, count - lines.Count);
@@ -346,9 +332,9 @@ namespace FlexCell
 			Invalidate();
 		}
 
-		internal void OnGridButtonClick(int row, int col)
+		internal void OnGridButtonClick()
 		{
-			if(ButtonClick != null) ButtonClick(this, new ButtonClickEventArgs(row, col));
+			if(ButtonClick != null) ButtonClick(this, new ButtonClickEventArgs());
 		}
 
 		protected override void OnDoubleClick(EventArgs e)

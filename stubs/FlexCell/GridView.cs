@@ -157,7 +157,7 @@ namespace FlexCell
 			if(e.Clicks == 1 && colLines[col].CellType == CellTypeEnum.HotSpotEx && ButtonBounds(AreaBounds(MergeAt(row, col))).Contains(e.Location))
 			{
 				dragging = false;
-				OnGridButtonClick(activeRow, activeCol);
+				OnGridButtonClick();
 			}
 		}
 

@@ -43,11 +43,45 @@ namespace FlexReporter.Tests
 		private static PreviewPageInfo[] PrintedPages(Grid grid)
 		{
 			using(PrintDocument document = grid.CreatePrintDocument())
+				return PrintedPages(document);
+		}
+
+		private static PreviewPageInfo[] PrintedPages(PrintDocument document)
+		{
+			PreviewPrintController controller = new PreviewPrintController();
+			document.PrintController = controller;
+			document.Print();
+			return controller.GetPreviewPageInfo();
+		}
+
+		[Fact]
+		public void PrintButtonSendsTheSheetToThePrinter()
+		{
+			string folder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "PDF");
+			int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
+			using(CellDesign form = Ui.Start())
 			{
-				PreviewPrintController controller = new PreviewPrintController();
-				document.PrintController = controller;
-				document.Print();
-				return controller.GetPreviewPageInfo();
+				Ui.Grid(form).Cell(3, 3).Text = "打印";
+				Ui.Tool(form, 4);
+			}
+			for(int i = 0; i < 100 && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before); i++)
+				System.Threading.Thread.Sleep(200);
+			Assert.Equal(before + 1, Directory.GetFiles(folder, "*.pdf").Length);
+		}
+
+		[Fact]
+		public void PreviewButtonShowsThePages()
+		{
+			using(CellDesign form = Ui.Start())
+			{
+				int pages = 0;
+				Ui.Answer<System.Windows.Forms.PrintPreviewDialog>(d =>
+				{
+					pages = PrintedPages(d.Document).Length;
+					d.Close();
+				});
+				Ui.Tool(form, 5);
+				Assert.Equal(1, pages);
 			}
 		}
 
