@@ -61,8 +61,7 @@ namespace FlexReporter.Tests
 					Ui.Control<ListBox>(d, "fieldList").SelectedIndex = 0;
 					Ui.Press(d, "btnOK");
 				});
-				Rectangle cell = grid.Cell(3, 3).Bounds;
-				Ui.Click(grid, new Point(cell.Right - 6, cell.Top + cell.Height / 2));
+				Ui.ClickButton(grid, 3, 3);
 				Assert.Equal("Amount", grid.Cell(3, 3).Text);
 				Assert.Equal("^1,0,0,0,2,1,0", grid.Cell(3, 3).Tag);
 				Assert.True(grid.Cell(3, 3).Locked);
@@ -90,8 +89,7 @@ namespace FlexReporter.Tests
 					Ui.Control<ListBox>(d, "fieldList").SelectedIndex = 1;
 					Ui.Press(d, "btnCaption");
 				});
-				Rectangle cell = grid.Cell(3, 2).Bounds;
-				Ui.Click(grid, new Point(cell.Right - 6, cell.Top + cell.Height / 2));
+				Ui.ClickButton(grid, 3, 2);
 				Assert.Equal("姓名", grid.Cell(3, 2).Text);
 				Assert.Equal("", grid.Cell(3, 2).Tag);
 				Ui.Answer<StuffField>(d =>
@@ -99,7 +97,7 @@ namespace FlexReporter.Tests
 					Ui.Control<ListBox>(d, "fieldList").SelectedIndex = 0;
 					Ui.Press(d, "btnCancel");
 				});
-				Ui.Click(grid, new Point(cell.Right - 6, cell.Top + cell.Height / 2));
+				Ui.ClickButton(grid, 3, 2);
 				Assert.Equal("姓名", grid.Cell(3, 2).Text);
 				Assert.Equal("", grid.Cell(3, 2).Tag);
 				Ui.Menu(form, 2, "设置字段");
@@ -121,8 +119,7 @@ namespace FlexReporter.Tests
 					Ui.Control<TextBox>(d, "flagText").Text = "total";
 					Ui.Press(d, "btnOK");
 				});
-				Rectangle cell = grid.Cell(4, 4).Bounds;
-				Ui.Click(grid, new Point(cell.Right - 6, cell.Top + cell.Height / 2));
+				Ui.ClickButton(grid, 4, 4);
 				Assert.Equal("total", grid.Cell(4, 4).Tag);
 			}
 		}

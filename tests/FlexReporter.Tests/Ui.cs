@@ -80,6 +80,15 @@ namespace FlexReporter.Tests
 			if(clicks == 2) Invoke(grid, "OnDoubleClick", EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// A click on the hotspot button at the right of a cell.
+		/// </summary>
+		public static void ClickButton(Grid grid, int row, int col)
+		{
+			Rectangle r = grid.Cell(row, col).Bounds;
+			Click(grid, new Point(r.Right - 6, r.Y + r.Height / 2));
+		}
+
 		public static Point Center(Grid grid, int row, int col)
 		{
 			Rectangle r = grid.Cell(row, col).Bounds;
