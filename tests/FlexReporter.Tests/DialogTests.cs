@@ -1,5 +1,4 @@
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using FlexCell;
 using Xunit;
