@@ -271,13 +271,13 @@ namespace FlexReporter
 		{
 			ReporterAttributes a = new ReporterAttributes();
 			a.ReporterStyle = reporterStyle.Checked;
-			a.RecordCount = (int)recordCount.Value;
+			a.RecordCount = (int)NumberBox.Typed(recordCount);
 			a.TitleShareInGroup = titleShareInGroup.Checked;
 			a.TitleShareInReporter = titleShareInReporter.Checked;
-			a.SummaryStyle = (int)summaryStyle.Value;
+			a.SummaryStyle = (int)NumberBox.Typed(summaryStyle);
 			a.FullPage = fullPage.Checked;
-			a.IntervalInGroup = (int)intervalInGroup.Value;
-			a.IntervalInReporter = (int)intervalInReporter.Value;
+			a.IntervalInGroup = (int)NumberBox.Typed(intervalInGroup);
+			a.IntervalInReporter = (int)NumberBox.Typed(intervalInReporter);
 			a.TailLastPage = tailLastPage.Checked;
 			a.RelayLastPage = relayLastPage.Checked;
 			reporterAttr = string.Join(",", new string[] {Flag(a.ReporterStyle), a.RecordCount.ToString(),

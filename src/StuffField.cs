@@ -319,8 +319,8 @@ namespace FlexReporter
 		private void btnOK_Click(object sender, System.EventArgs e)
 		{
 			if(fieldName.Text.Trim() == "") return;
-			Expression = "^" + string.Join(",", new string[] {Flag(adjacent.Checked), Flag(replacable.Checked), interval.Value.ToString(),
-				Flag(shareInGroup.Checked), decimalLength.Value.ToString(), Flag(hasTotal.Checked), Flag(avg.Checked)});
+			Expression = "^" + string.Join(",", new string[] {Flag(adjacent.Checked), Flag(replacable.Checked), NumberBox.Typed(interval).ToString(),
+				Flag(shareInGroup.Checked), NumberBox.Typed(decimalLength).ToString(), Flag(hasTotal.Checked), Flag(avg.Checked)});
 			Descript = fieldName.Text.Trim();
 			Caption = caption.Text;
 			this.DialogResult = DialogResult.OK;

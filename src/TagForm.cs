@@ -119,7 +119,7 @@ namespace FlexReporter
 		{
 			if(rbClearAll.Checked) ClearAllTag = true;
 			else if(rbClearSingle.Checked) ClearSingleTag = true;
-			else TagOrder = (int)order.Value;
+			else TagOrder = (int)NumberBox.Typed(order);
 			this.DialogResult = DialogResult.OK;
 		}
 	}

@@ -11,6 +11,8 @@ using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
+using ExcelAlignment = NPOI.SS.UserModel.HorizontalAlignment;
+using ExcelBorder = NPOI.SS.UserModel.BorderStyle;
 
 namespace FlexCell
 {
@@ -204,15 +206,53 @@ namespace FlexCell
 		{
 			HSSFWorkbook book = new HSSFWorkbook();
 			ISheet sheet = book.CreateSheet("Sheet1");
+			Dictionary<string, ICellStyle> styles = new Dictionary<string, ICellStyle>();
 			for(int r = 1; r < Rows; r++)
 			{
 				IRow row = sheet.CreateRow(r - 1);
-				for(int c = 1; c < Cols; c++) row.CreateCell(c - 1).SetCellValue(cells[r][c].Text);
+				if(exportFormat) row.HeightInPoints = rowLines[r].Size * 0.75f;
+				for(int c = 1; c < Cols; c++)
+				{
+					ICell cell = row.CreateCell(c - 1);
+					cell.SetCellValue(cells[r][c].Text);
+					if(exportFormat) cell.CellStyle = ExcelStyle(book, styles, cells[r][c]);
+				}
 			}
+			for(int c = 1; exportFormat && c < Cols; c++) sheet.SetColumnWidth(c - 1, colLines[c].Size * 256 / 7);
 			foreach(Rectangle m in merges)
-				if(m.Top > 0 && m.Left > 0) sheet.AddMergedRegion(new CellRangeAddress(m.Top - 1, m.Bottom - 2, m.Left - 1, m.Right - 2));
+				if(exportMerge && m.Top > 0 && m.Left > 0) sheet.AddMergedRegion(new CellRangeAddress(m.Top - 1, m.Bottom - 2, m.Left - 1, m.Right - 2));
 			using(FileStream stream = File.Create(fileName))
 				book.Write(stream);
+		}
+
+		/// <summary>
+		/// The workbook style for a cell's font, alignment, wrap and thin borders; cells that look
+		/// alike share one, as a workbook holds only some thousands.
+		/// </summary>
+		private ICellStyle ExcelStyle(HSSFWorkbook book, Dictionary<string, ICellStyle> styles, CellData d)
+		{
+			Font f = d.Font ?? DefaultFont;
+			string align = d.Alignment.ToString(), key = string.Join(",", f.Name, f.SizeInPoints, f.Style, align, d.WrapText, string.Join("", d.Borders));
+			ICellStyle style;
+			if(styles.TryGetValue(key, out style)) return style;
+			IFont font = book.CreateFont();
+			font.FontName = f.Name;
+			font.FontHeightInPoints = f.SizeInPoints;
+			font.IsBold = f.Bold;
+			font.IsItalic = f.Italic;
+			font.Underline = f.Underline ? FontUnderlineType.Single : FontUnderlineType.None;
+			font.IsStrikeout = f.Strikeout;
+			style = styles[key] = book.CreateCellStyle();
+			style.SetFont(font);
+			style.Alignment = align.StartsWith("Left") ? ExcelAlignment.Left : align.StartsWith("Center") ? ExcelAlignment.Center : align.StartsWith("Right") ? ExcelAlignment.Right : ExcelAlignment.General;
+			if(!align.EndsWith("General")) style.VerticalAlignment = align.EndsWith("Top") ? VerticalAlignment.Top : align.EndsWith("Center") ? VerticalAlignment.Center : VerticalAlignment.Bottom;
+			style.WrapText = d.WrapText;
+			Func<EdgeEnum, ExcelBorder> edge = e => d.Borders[(int)e] == LineStyleEnum.Thin ? ExcelBorder.Thin : ExcelBorder.None;
+			style.BorderLeft = edge(EdgeEnum.Left);
+			style.BorderTop = edge(EdgeEnum.Top);
+			style.BorderRight = edge(EdgeEnum.Right);
+			style.BorderBottom = edge(EdgeEnum.Bottom);
+			return style;
 		}
 	}
 }

@@ -12,6 +12,9 @@ namespace FlexCell
 		private const int ButtonWidth = 14;
 		private TextBox editor;
 		private bool dragging;
+		private Line resizing;
+		private bool resizingRow;
+		private int resizeOrigin;
 
 		private void InitEditor()
 		{
@@ -57,6 +60,21 @@ namespace FlexCell
 			row = Array.FindLastIndex(ys, e => e <= y);
 			col = Array.FindLastIndex(xs, e => e <= x);
 			return row >= 0 && row < Rows && col >= 0 && col < Cols;
+		}
+
+		/// <summary>
+		/// The row whose lower edge in the fixed column, or the column whose right edge in the fixed
+		/// row, lies within a few pixels of the point; null if none.
+		/// </summary>
+		private Line HeaderEdgeAt(Point point, out bool isRow)
+		{
+			int[] xs = Edges(colLines, 0), ys = Edges(rowLines, 0);
+			int x = point.X - AutoScrollPosition.X, y = point.Y - AutoScrollPosition.Y;
+			isRow = x >= 0 && x < xs[1];
+			if(!isRow && (y < 0 || y >= ys[1])) return null;
+			int at = isRow ? y : x;
+			int i = Array.FindIndex(isRow ? ys : xs, 1, e => Math.Abs(e - at) <= 3);
+			return i > 0 ? (isRow ? rowLines : colLines)[i - 1] : null;
 		}
 
 		private static Rectangle ButtonBounds(Rectangle cell)
@@ -142,13 +160,19 @@ namespace FlexCell
 
 		/// <summary>
 		/// A click makes the cell active, or on a hotspot button raises ButtonClick for its cell;
-		/// holding the button down and moving selects a range.
+		/// holding the button down and moving selects a range, or on a header edge sizes its row or
+		/// column.
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
 			Focus();
 			EndEdit(true);
+			if(e.Button == MouseButtons.Left && (resizing = HeaderEdgeAt(e.Location, out resizingRow)) != null)
+			{
+				resizeOrigin = (resizingRow ? e.Y : e.X) - resizing.Size;
+				return;
+			}
 			int row, col;
 			if(e.Button != MouseButtons.Left || !HitTest(e.Location, out row, out col) || row == 0 || col == 0) return;
 			if((ModifierKeys & Keys.Shift) != 0) SelectTo(row, col);
@@ -164,6 +188,14 @@ namespace FlexCell
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
+			if(resizing != null)
+			{
+				resizing.Size = Math.Max((resizingRow ? e.Y : e.X) - resizeOrigin, 4);
+				Changed();
+				return;
+			}
+			bool isRow;
+			Cursor = HeaderEdgeAt(e.Location, out isRow) == null ? Cursors.Default : isRow ? Cursors.SizeNS : Cursors.SizeWE;
 			int row, col;
 			if(dragging && e.Button == MouseButtons.Left && HitTest(e.Location, out row, out col) && row > 0 && col > 0) SelectTo(row, col);
 		}
@@ -172,6 +204,7 @@ namespace FlexCell
 		{
 			base.OnMouseUp(e);
 			dragging = false;
+			resizing = null;
 		}
 
 		protected override bool IsInputKey(Keys keyData)

@@ -26,7 +26,7 @@ namespace FlexReporter.Tests
 				Ui.Answer<ReporterAttribute>(d =>
 				{
 					Ui.Control<CheckBox>(d, "reporterStyle").Checked = true;
-					Ui.Control<NumericUpDown>(d, "recordCount").Value = 20;
+					Ui.Control<NumericUpDown>(d, "recordCount").Text = "20";
 					Ui.Control<CheckBox>(d, "titleShareInReporter").Checked = true;
 					Ui.Control<CheckBox>(d, "tailLastPage").Checked = true;
 					Ui.Press(d, "btnOK");
@@ -38,7 +38,7 @@ namespace FlexReporter.Tests
 				Assert.Equal("1,20,0,1,0,0,0,0,1,0", grid.Cell(0, 0).Tag);
 				Ui.Answer<ReporterAttribute>(d =>
 				{
-					Ui.Control<NumericUpDown>(d, "recordCount").Value = 5;
+					Ui.Control<NumericUpDown>(d, "recordCount").Text = "5";
 					Ui.Press(d, "btnCancel");
 				});
 				Ui.Menu(form, 2, "报表属性");
@@ -66,12 +66,20 @@ namespace FlexReporter.Tests
 				Assert.True(grid.Cell(3, 3).Locked);
 				Ui.Answer<StuffField>(d =>
 				{
+					Ui.Control<NumericUpDown>(d, "decimalLength").Text = "4";
+					Ui.Press(d, "btnCancel");
+				});
+				Ui.Click(grid, Ui.Center(grid, 3, 3), 2);
+				Ui.Answer<StuffField>(d =>
+				{
 					Assert.Equal("Amount", Ui.Control<TextBox>(d, "fieldName").Text);
+					Assert.Equal("2", Ui.Control<NumericUpDown>(d, "decimalLength").Text);
+					Ui.Control<NumericUpDown>(d, "interval").Text = "3";
 					Ui.Control<CheckBox>(d, "avg").Checked = true;
 					Ui.Press(d, "btnOK");
 				});
 				Ui.Click(grid, Ui.Center(grid, 3, 3), 2);
-				Assert.Equal("^1,0,0,0,2,1,1", grid.Cell(3, 3).Tag);
+				Assert.Equal("^1,0,3,0,2,1,1", grid.Cell(3, 3).Tag);
 			}
 		}
 
@@ -135,7 +143,7 @@ namespace FlexReporter.Tests
 				Assert.Equal("TB", grid.Cell(3, 1).Tag);
 				Ui.Answer<TagForm>(d =>
 				{
-					Ui.Control<NumericUpDown>(d, "order").Value = 2;
+					Ui.Control<NumericUpDown>(d, "order").Text = "2";
 					Ui.Press(d, "btnOK");
 				});
 				Ui.Click(grid, Ui.Center(grid, 3, 1), 2);

@@ -20,6 +20,11 @@ namespace FlexReporter.Tests
 				Grid grid = Ui.Grid(form);
 				grid.Cell(3, 2).Text = "月报";
 				grid.Cell(4, 5).Text = "12.5";
+				grid.Cell(4, 5).SetFocus();
+				grid.Selection.FontBold = true;
+				grid.Selection.FontSize = 11;
+				grid.Cell(4, 5).Alignment = Grid.AlignmentEnum.RightCenter;
+				grid.Column(3).Width = 140;
 				Ui.Select(grid, 3, 2, 3, 4);
 				Ui.Tool(form, 11);
 				Ui.AnswerFile(path);
@@ -33,6 +38,14 @@ namespace FlexReporter.Tests
 				Assert.Equal(1, sheet.NumMergedRegions);
 				CellRangeAddress merged = sheet.GetMergedRegion(0);
 				Assert.Equal(new[] {2, 2, 1, 3}, new[] {merged.FirstRow, merged.LastRow, merged.FirstColumn, merged.LastColumn});
+				ICellStyle amount = sheet.GetRow(3).GetCell(4).CellStyle;
+				Assert.True(amount.GetFont(sheet.Workbook).IsBold);
+				Assert.Equal(11, amount.GetFont(sheet.Workbook).FontHeightInPoints);
+				Assert.Equal(new object[] {HorizontalAlignment.Right, VerticalAlignment.Center}, new object[] {amount.Alignment, amount.VerticalAlignment});
+				ICellStyle framed = sheet.GetRow(2).GetCell(1).CellStyle, outside = sheet.GetRow(0).GetCell(1).CellStyle;
+				Assert.Equal(new[] {BorderStyle.Thin, BorderStyle.None}, new[] {framed.BorderTop, outside.BorderTop});
+				Assert.Equal(new[] {true, false}, new[] {framed.WrapText, outside.WrapText});
+				Assert.Equal(140 * 256 / 7, sheet.GetColumnWidth(2));
 			}
 			File.Delete(path);
 		}

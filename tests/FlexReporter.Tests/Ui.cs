@@ -100,7 +100,14 @@ namespace FlexReporter.Tests
 		/// </summary>
 		public static void Select(Grid grid, int row1, int col1, int row2, int col2)
 		{
-			Point from = Center(grid, row1, col1), to = Center(grid, row2, col2);
+			Drag(grid, Center(grid, row1, col1), Center(grid, row2, col2));
+		}
+
+		/// <summary>
+		/// Presses the left button at one point of the grid, moves to another and lets go.
+		/// </summary>
+		public static void Drag(Grid grid, Point from, Point to)
+		{
 			Invoke(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
 			Invoke(grid, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
 			Invoke(grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
