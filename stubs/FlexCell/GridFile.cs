@@ -218,9 +218,11 @@ namespace FlexCell
 					if(exportFormat) cell.CellStyle = ExcelStyle(book, styles, cells[r][c]);
 				}
 			}
-			for(int c = 1; exportFormat && c < Cols; c++) sheet.SetColumnWidth(c - 1, colLines[c].Size * 256 / 7);
-			foreach(Rectangle m in merges)
-				if(exportMerge && m.Top > 0 && m.Left > 0) sheet.AddMergedRegion(new CellRangeAddress(m.Top - 1, m.Bottom - 2, m.Left - 1, m.Right - 2));
+			if(exportFormat)
+				for(int c = 1; c < Cols; c++) sheet.SetColumnWidth(c - 1, colLines[c].Size * 256 / 7);
+			if(exportMerge)
+				foreach(Rectangle m in merges)
+					if(m.Top > 0 && m.Left > 0) sheet.AddMergedRegion(new CellRangeAddress(m.Top - 1, m.Bottom - 2, m.Left - 1, m.Right - 2));
 			using(FileStream stream = File.Create(fileName))
 				book.Write(stream);
 		}
