@@ -1537,7 +1537,11 @@ namespace FlexReporter
 				if(fileName == string.Empty)
 				{
 					if(saveDlg.ShowDialog() ==DialogResult.OK)
+					{
 						ReporterDesign.SaveFile(saveDlg.FileName);
+						this.fileName = saveDlg.FileName;
+						this.Text = this.fileName;
+					}
 				}
 				else
 				{
@@ -1739,6 +1743,7 @@ namespace FlexReporter
 				pen = new Pen(Color.FromArgb(176,176,176));
 			}
 			graphics.DrawLine(pen,x1,y1,x2,y2);
+			pen.Dispose();
 		}
 		/// <summary>
 		/// Looks in column 1 for rows whose Tag contains the given tag. A tag that starts with a
@@ -1936,9 +1941,8 @@ namespace FlexReporter
       
 		private void font_Click(object sender, System.EventArgs e)
 		{
-			// The dialog result is not checked, so Cancel still applies the font the dialog shows.
 			fontDlg.Font = ReporterDesign.ActiveCell.Font;
-			fontDlg.ShowDialog();
+			if(fontDlg.ShowDialog() != DialogResult.OK) return;
 			ReporterDesign.Selection.FontBold = fontDlg.Font.Bold;
 			ReporterDesign.Selection.FontItalic = fontDlg.Font.Italic;
 			ReporterDesign.Selection.FontName = fontDlg.Font.Name;
@@ -2419,7 +2423,7 @@ namespace FlexReporter
 
 		private void fontBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			ReporterDesign.Selection.FontName = fontBox.SelectedItem.ToString();
+			if(fontBox.SelectedIndex != -1) ReporterDesign.Selection.FontName = fontBox.SelectedItem.ToString();
 		}
 
 		private void fontSizeBox_SelectedIndexChanged(object sender, System.EventArgs e)

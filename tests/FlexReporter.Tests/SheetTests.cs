@@ -82,6 +82,7 @@ namespace FlexReporter.Tests
 				grid.HPageBreaks.Add(5);
 				Ui.AnswerFile(path);
 				Ui.Menu(form, 0, "另存为[&A]");
+				Assert.Equal(path, form.FileName);
 			}
 			using(CellDesign form = Ui.Start())
 			{
@@ -252,6 +253,10 @@ namespace FlexReporter.Tests
 				Ui.Tool(form, 16);
 				Assert.Equal(AlignmentEnum.LeftBottom, grid.Cell(2, 2).Alignment);
 				Ui.Field<System.Windows.Forms.ComboBox>(form, "fontSizeBox").SelectedItem = "20";
+				Assert.Equal(20, grid.Cell(2, 3).Font.Size);
+				Ui.Select(grid, 3, 2, 2, 3);
+				Ui.Answer<System.Windows.Forms.Form>(d => d.DialogResult = System.Windows.Forms.DialogResult.Cancel);
+				Ui.Tool(form, 30);
 				Assert.Equal(20, grid.Cell(2, 3).Font.Size);
 				Ui.Menu(form, 2, "允许多行文字");
 				Assert.True(grid.Cell(2, 2).WrapText);
