@@ -1,7 +1,3 @@
-using System.Windows.Forms;
-using FlexCell;
-using System.Drawing.Printing;
-
 namespace FlexReporter
 {
 	/// <summary>

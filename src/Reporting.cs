@@ -1,19 +1,7 @@
 using System;
-using System.IO.Compression;
 using System.Collections;
 using System.Data;
-using System.Drawing;
-using System.Drawing.Printing;
-using System.Windows.Forms;
-
-using System.Security;
-using System.Security.Cryptography;
-
-using Microsoft.Win32;
 using FlexCell;
-using CComboBox = System.Windows.Forms.ComboBox;
-using Font = System.Drawing.Font;
-using ComboBox = FlexCell.ComboBox;
 
 
 namespace FlexReporter

@@ -92,11 +92,4 @@ namespace FlexCell
 			if(!rows.Contains(row)) rows.Add(row);
 		}
 	}
-
-	/// <summary>
-	/// The grid's drop-down list; FlexReporter only names the type.
-	/// </summary>
-	public class ComboBox : System.Windows.Forms.ComboBox
-	{
-	}
 }
