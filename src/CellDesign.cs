@@ -1398,7 +1398,7 @@ namespace FlexReporter
 		/// right; layout is 1, 2 or 3 for top, center or bottom. General counts as left
 		/// horizontally and as center vertically.
 		/// </summary>
-		private void GetCellAignment(FlexCell.Cell cell,out int alignment,out int layout)
+		private void GetCellAlignment(FlexCell.Cell cell,out int alignment,out int layout)
 		{
 			alignment = 1;layout =2;
 			switch(cell.Alignment)
@@ -1509,16 +1509,16 @@ namespace FlexReporter
 		/// takes the given value on the other. Example: (2,-1) centers text horizontally and keeps
 		/// each cell's vertical position.
 		/// </summary>
-		private void SetCellsAilgnment(int alignment,int layout)
+		private void SetCellsAlignment(int alignment,int layout)
 		{
 			ReporterDesign.AutoRedraw = false;
-			int tmpa,tmpl;
+			int cellAlignment,cellLayout;
 			for(int row = ReporterDesign.Selection.FirstRow;row<=ReporterDesign.Selection.LastRow;row++)
 				for(int col = ReporterDesign.Selection.FirstCol;col<=ReporterDesign.Selection.LastCol;col++)
 				{
-					GetCellAignment(ReporterDesign.Cell(row,col),out tmpa,out tmpl);
-					if(alignment ==-1) SetCellAlignment(ReporterDesign.Cell(row,col),tmpa,layout);
-					if(layout ==-1) SetCellAlignment(ReporterDesign.Cell(row,col),alignment,tmpl);
+					GetCellAlignment(ReporterDesign.Cell(row,col),out cellAlignment,out cellLayout);
+					if(alignment ==-1) SetCellAlignment(ReporterDesign.Cell(row,col),cellAlignment,layout);
+					if(layout ==-1) SetCellAlignment(ReporterDesign.Cell(row,col),alignment,cellLayout);
 				}
 			ReporterDesign.AutoRedraw = true;
 			ReporterDesign.Refresh();
@@ -1999,22 +1999,22 @@ namespace FlexReporter
 					break;
 					//留白
 				case 16:
-					SetCellsAilgnment(1,-1);
+					SetCellsAlignment(1,-1);
 					break;
 				case 17:
-					SetCellsAilgnment(2,-1);
+					SetCellsAlignment(2,-1);
 					break;
 				case 18:
-					SetCellsAilgnment(3,-1);
+					SetCellsAlignment(3,-1);
 					break;
 				case 19:
-					SetCellsAilgnment(-1,1);
+					SetCellsAlignment(-1,1);
 					break;
 				case 20:
-					SetCellsAilgnment(-1,2);
+					SetCellsAlignment(-1,2);
 					break;
 				case 21:
-					SetCellsAilgnment(-1,3);
+					SetCellsAlignment(-1,3);
 					break;
 					//留白
 				case 23:
@@ -2101,17 +2101,17 @@ namespace FlexReporter
 			int rows = cell.Row;
 			int cols = cell.Col;
 			cell.SetFocus();
-			int tr = ReporterDesign.Selection.LastRow - ReporterDesign.Selection.FirstRow;
-			int tc = ReporterDesign.Selection.LastCol - ReporterDesign.Selection.FirstCol;
+			int extraRows = ReporterDesign.Selection.LastRow - ReporterDesign.Selection.FirstRow;
+			int extraCols = ReporterDesign.Selection.LastCol - ReporterDesign.Selection.FirstCol;
 			
 			if(!adjacent)
 			{
-				rows = rows + interval +tr +1;
+				rows = rows + interval +extraRows +1;
 				
 			}
 			else
 			{
-				cols = cols + interval + tc+1;
+				cols = cols + interval + extraCols+1;
 			}
 			if(rows< ReporterDesign.Rows && cols < ReporterDesign.Cols) return ReporterDesign.Cell(rows,cols);
 			else return null;
@@ -2242,28 +2242,28 @@ namespace FlexReporter
 		private void SetFieldToCell(DataTable table)
 		{
 			string [] tags = new string[7];
-			string [] tmps ;
+			string [] oldTags ;
 			char [] separator = new char[]{','};
 
-			FlexCell.Cell tmpC, otherC;
+			FlexCell.Cell fieldCell, captionCell;
 			DataRow row;
 			for(int r=1;r<ReporterDesign.Rows;r++)
 			{
 				for(int c=1;c<ReporterDesign.Cols;c++)
 				{
-					tmpC = ReporterDesign.Cell(r,c);
-					if(tmpC.Tag.ToString().StartsWith("^"))
+					fieldCell = ReporterDesign.Cell(r,c);
+					if(fieldCell.Tag.ToString().StartsWith("^"))
 					{
-						string fieldName = tmpC.Text;
-						tmps = tmpC.Tag.ToString().Split(separator);
-						tags[0] = tmps[0];
+						string fieldName = fieldCell.Text;
+						oldTags = fieldCell.Tag.ToString().Split(separator);
+						tags[0] = oldTags[0];
 						for(int i =0;i<table.Rows.Count;i++)
 						{
 							row = table.Rows[i];
 							if(ReporterDesign.Cell(1,1).Tag =="1")
 							{
-								otherC = GetPrevCell(tmpC,bool.Parse(row["Adjacent"].ToString()));
-								if(otherC != null)otherC.Tag = "||"+otherC.Text.Trim();
+								captionCell = GetPrevCell(fieldCell,bool.Parse(row["Adjacent"].ToString()));
+								if(captionCell != null)captionCell.Tag = "||"+captionCell.Text.Trim();
 							}
 							if(row["FieldName"].ToString() ==fieldName)
 							{		if(bool.Parse(row["Replacable"].ToString())) tags[1]="1";
@@ -2284,7 +2284,7 @@ namespace FlexReporter
 								for(int j = 0;j<tags.Length -1 ; j++)
 									tmp = tmp +tags[j] +",";
 								tmp +=tags[tags.Length-1];
-								tmpC.Tag = tmp;
+								fieldCell.Tag = tmp;
 							}
 						}
 					}
@@ -2548,11 +2548,11 @@ namespace FlexReporter
 		/// </summary>
 		private void menuItem8_Click(object sender, System.EventArgs e)
 		{
-			string tmpText = ReporterDesign.ActiveCell.Text;
-			if(!tmpText.StartsWith("#$") && !tmpText.StartsWith("#&"))return;
+			string marker = ReporterDesign.ActiveCell.Text;
+			if(!marker.StartsWith("#$") && !marker.StartsWith("#&"))return;
 			int rows,cols;
-			int serialNumber = short.Parse(tmpText.Remove(0,2).Trim());
-			tmpText = tmpText.Substring(0,2);
+			int serialNumber = short.Parse(marker.Remove(0,2).Trim());
+			marker = marker.Substring(0,2);
 			int firstRow =ReporterDesign.Selection.FirstRow;
 			int firstCol = ReporterDesign.Selection.FirstCol;
 			int lastRow = ReporterDesign.Selection.LastRow;
@@ -2563,13 +2563,13 @@ namespace FlexReporter
 			if(firstRow == lastRow)
 				for(int col = firstCol;col<=lastCol;col++)
 				{
-					ReporterDesign.Cell(firstRow,col).Text = tmpText+serialNumber.ToString();
+					ReporterDesign.Cell(firstRow,col).Text = marker+serialNumber.ToString();
 					serialNumber ++;
 				}
 			if(firstCol ==lastCol)
 				for(int row = firstRow;row <= lastRow;row++)
 				{
-					ReporterDesign.Cell(row,firstCol).Text = tmpText+serialNumber.ToString();
+					ReporterDesign.Cell(row,firstCol).Text = marker+serialNumber.ToString();
 					serialNumber ++;
 				}
 		}

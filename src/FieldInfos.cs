@@ -19,12 +19,12 @@ namespace FlexReporter
 		/// </summary>
 		public int DecimalLength;
 
-		//Meger Info
+		//Merge Info
 		public bool Expression = false;
 		public bool Summary = false;
 		public bool Average = false;
 		public bool ByGroup = false;
-		public bool Meger = false;
+		public bool Merge = false;
 
 	}
 }
