@@ -50,8 +50,8 @@ namespace FlexReporter
 		private System.Windows.Forms.MenuItem mergeByRow;
 		private System.Windows.Forms.MenuItem mergeByCol;
 		private System.Windows.Forms.MenuItem mergeBySection;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem5;
+		private System.Windows.Forms.MenuItem followingRowsHeight;
+		private System.Windows.Forms.MenuItem followingColsWidth;
 		private System.Windows.Forms.FontDialog fontDlg;
 		private System.Windows.Forms.ToolBar toolBar;
 		private System.Windows.Forms.ToolBarButton btnOpenFile;
@@ -105,18 +105,18 @@ namespace FlexReporter
 		private StuffField stuffField;
 		private System.Windows.Forms.Panel panelBox;
 		private System.Windows.Forms.PictureBox picBox;
-		private System.Windows.Forms.MenuItem menuItem6;
+		private System.Windows.Forms.MenuItem multiLineText;
 		private System.Windows.Forms.MenuItem menuItem7;
-		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem fillMarkers;
 		private string fileName = "";
         private FlexCell.Grid ReporterDesign = null;
 
 		private System.Windows.Forms.ToolBarButton btnXls;
 
-		private System.Windows.Forms.MenuItem menuItem9;
-		private System.Windows.Forms.ToolBarButton toolBarButton8;
-		private System.Windows.Forms.ToolBarButton toolBarButton9;
-		private System.Windows.Forms.ToolBarButton toolBarButton10;
+		private System.Windows.Forms.MenuItem pageBreak;
+		private System.Windows.Forms.ToolBarButton btnTableHead;
+		private System.Windows.Forms.ToolBarButton btnTableBody;
+		private System.Windows.Forms.ToolBarButton btnTableTail;
 		private System.Data.DataTable fieldNames;
 		private System.Collections.ArrayList dataSources;
 		private string fieldFilter = "";
@@ -251,14 +251,14 @@ namespace FlexReporter
 			this.reportAttr = new System.Windows.Forms.MenuItem();
 			this.linkToDatabase = new System.Windows.Forms.MenuItem();
 			this.alias = new System.Windows.Forms.MenuItem();
-			this.menuItem6 = new System.Windows.Forms.MenuItem();
+			this.multiLineText = new System.Windows.Forms.MenuItem();
 			this.menuItem7 = new System.Windows.Forms.MenuItem();
 			this.font = new System.Windows.Forms.MenuItem();
 			this.alignment = new System.Windows.Forms.MenuItem();
-			this.menuItem8 = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
-			this.menuItem9 = new System.Windows.Forms.MenuItem();
+			this.fillMarkers = new System.Windows.Forms.MenuItem();
+			this.followingRowsHeight = new System.Windows.Forms.MenuItem();
+			this.followingColsWidth = new System.Windows.Forms.MenuItem();
+			this.pageBreak = new System.Windows.Forms.MenuItem();
 			this.toolBar = new System.Windows.Forms.ToolBar();
 			this.btnNewFile = new System.Windows.Forms.ToolBarButton();
 			this.btnOpenFile = new System.Windows.Forms.ToolBarButton();
@@ -292,9 +292,9 @@ namespace FlexReporter
 			this.toolBarButton7 = new System.Windows.Forms.ToolBarButton();
 			this.btnFont = new System.Windows.Forms.ToolBarButton();
 			this.btnXls = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton8 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton9 = new System.Windows.Forms.ToolBarButton();
-			this.toolBarButton10 = new System.Windows.Forms.ToolBarButton();
+			this.btnTableHead = new System.Windows.Forms.ToolBarButton();
+			this.btnTableBody = new System.Windows.Forms.ToolBarButton();
+			this.btnTableTail = new System.Windows.Forms.ToolBarButton();
 			this.imageList = new System.Windows.Forms.ImageList(this.components);
 			this.splitter = new System.Windows.Forms.Splitter();
 			this.fontDlg = new System.Windows.Forms.FontDialog();
@@ -494,14 +494,14 @@ namespace FlexReporter
 																				 this.reportAttr,
 																				 this.linkToDatabase,
 																				 this.alias,
-																				 this.menuItem6,
+																				 this.multiLineText,
 																				 this.menuItem7,
 																				 this.font,
 																				 this.alignment,
-																				 this.menuItem8,
-																				 this.menuItem4,
-																				 this.menuItem5,
-																				 this.menuItem9});
+																				 this.fillMarkers,
+																				 this.followingRowsHeight,
+																				 this.followingColsWidth,
+																				 this.pageBreak});
 			this.sets.Text = "设置[&S]";
 			// 
 			// reportAttr
@@ -522,11 +522,11 @@ namespace FlexReporter
 			this.alias.Text = "设置别名";
 			this.alias.Click += new System.EventHandler(this.alias_Click);
 			// 
-			// menuItem6
+			// multiLineText
 			// 
-			this.menuItem6.Index = 3;
-			this.menuItem6.Text = "允许多行文字";
-			this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
+			this.multiLineText.Index = 3;
+			this.multiLineText.Text = "允许多行文字";
+			this.multiLineText.Click += new System.EventHandler(this.multiLineText_Click);
 			// 
 			// menuItem7
 			// 
@@ -544,29 +544,29 @@ namespace FlexReporter
 			this.alignment.Index = 6;
 			this.alignment.Text = "对齐方式";
 			// 
-			// menuItem8
+			// fillMarkers
 			// 
-			this.menuItem8.Index = 7;
-			this.menuItem8.Text = "填写标识符";
-			this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
+			this.fillMarkers.Index = 7;
+			this.fillMarkers.Text = "填写标识符";
+			this.fillMarkers.Click += new System.EventHandler(this.fillMarkers_Click);
 			// 
-			// menuItem4
+			// followingRowsHeight
 			// 
-			this.menuItem4.Index = 8;
-			this.menuItem4.Text = "设置后续行高";
-			this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
+			this.followingRowsHeight.Index = 8;
+			this.followingRowsHeight.Text = "设置后续行高";
+			this.followingRowsHeight.Click += new System.EventHandler(this.followingRowsHeight_Click);
 			// 
-			// menuItem5
+			// followingColsWidth
 			// 
-			this.menuItem5.Index = 9;
-			this.menuItem5.Text = "设置后续列宽";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+			this.followingColsWidth.Index = 9;
+			this.followingColsWidth.Text = "设置后续列宽";
+			this.followingColsWidth.Click += new System.EventHandler(this.followingColsWidth_Click);
 			// 
-			// menuItem9
+			// pageBreak
 			// 
-			this.menuItem9.Index = 10;
-			this.menuItem9.Text = "设置换页符";
-			this.menuItem9.Click += new System.EventHandler(this.menuItem9_Click);
+			this.pageBreak.Index = 10;
+			this.pageBreak.Text = "设置换页符";
+			this.pageBreak.Click += new System.EventHandler(this.pageBreak_Click);
 			// 
 			// toolBar
 			// 
@@ -604,9 +604,9 @@ namespace FlexReporter
 																					   this.toolBarButton7,
 																					   this.btnFont,
 																					   this.btnXls,
-																					   this.toolBarButton8,
-																					   this.toolBarButton9,
-																					   this.toolBarButton10});
+																					   this.btnTableHead,
+																					   this.btnTableBody,
+																					   this.btnTableTail});
 			this.toolBar.ButtonSize = new System.Drawing.Size(16, 16);
 			this.toolBar.DropDownArrows = true;
 			this.toolBar.ImageList = this.imageList;
@@ -802,23 +802,23 @@ namespace FlexReporter
 			this.btnXls.ImageIndex = 27;
 			this.btnXls.Name = "btnXls";
 			// 
-			// toolBarButton8
+			// btnTableHead
 			// 
-			this.toolBarButton8.ImageIndex = 28;
-			this.toolBarButton8.Name = "toolBarButton8";
-			this.toolBarButton8.ToolTipText = "设置表头";
+			this.btnTableHead.ImageIndex = 28;
+			this.btnTableHead.Name = "btnTableHead";
+			this.btnTableHead.ToolTipText = "设置表头";
 			// 
-			// toolBarButton9
+			// btnTableBody
 			// 
-			this.toolBarButton9.ImageIndex = 30;
-			this.toolBarButton9.Name = "toolBarButton9";
-			this.toolBarButton9.ToolTipText = "设置表体";
+			this.btnTableBody.ImageIndex = 30;
+			this.btnTableBody.Name = "btnTableBody";
+			this.btnTableBody.ToolTipText = "设置表体";
 			// 
-			// toolBarButton10
+			// btnTableTail
 			// 
-			this.toolBarButton10.ImageIndex = 29;
-			this.toolBarButton10.Name = "toolBarButton10";
-			this.toolBarButton10.ToolTipText = "设置表尾";
+			this.btnTableTail.ImageIndex = 29;
+			this.btnTableTail.Name = "btnTableTail";
+			this.btnTableTail.ToolTipText = "设置表尾";
 			// 
 			// imageList
 			// 
@@ -2401,12 +2401,12 @@ namespace FlexReporter
 
 		#endregion
 		#region 菜单事件
-		private void menuItem4_Click(object sender, System.EventArgs e)
+		private void followingRowsHeight_Click(object sender, System.EventArgs e)
 		{
 			SetRowsHeight(ReporterDesign.ActiveCell);
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void followingColsWidth_Click(object sender, System.EventArgs e)
 		{
 			SetColsWidth(ReporterDesign.ActiveCell);
 		}
@@ -2504,7 +2504,7 @@ namespace FlexReporter
 			ra.ShowDialog();
 			if(ra.ReporterAttr!="")ReporterDesign.Cell(0,0).Tag = ra.ReporterAttr;
 		}
-		private void menuItem6_Click(object sender, System.EventArgs e)
+		private void multiLineText_Click(object sender, System.EventArgs e)
 		{
 			ReporterDesign.Selection.WrapText = true;
 		}
@@ -2546,7 +2546,7 @@ namespace FlexReporter
 		/// Numbering starts from the active cell's n, with one number per merged block. Example:
 		/// "#$3" across three cells gives "#$3", "#$4" and "#$5".
 		/// </summary>
-		private void menuItem8_Click(object sender, System.EventArgs e)
+		private void fillMarkers_Click(object sender, System.EventArgs e)
 		{
 			string marker = ReporterDesign.ActiveCell.Text;
 			if(!marker.StartsWith("#$") && !marker.StartsWith("#&"))return;
@@ -2583,7 +2583,7 @@ namespace FlexReporter
 		/// Adds a horizontal page break at this row and tags the cell "PB". The marker text is
 		/// locked and set not to print, so it shows only while designing.
 		/// </summary>
-		private void menuItem9_Click(object sender, System.EventArgs e)
+		private void pageBreak_Click(object sender, System.EventArgs e)
 		{
 			ReporterDesign.HPageBreaks.Add(ReporterDesign.ActiveCell.Row);
 			ReporterDesign.ActiveCell.Text ="<PageBreak>";
