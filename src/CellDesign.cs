@@ -1131,8 +1131,7 @@ namespace FlexReporter
 					index[0] =Convert.ToByte(col%27+65);
 					index[1] =0;
 				}
-				System.Text.Encoding ascii = System.Text.Encoding.ASCII;
-				ReporterDesign.Cell(0,col+2).Text =ascii.GetString(index,0,2);
+				ReporterDesign.Cell(0,col+2).Text =System.Text.Encoding.ASCII.GetString(index,0,2);
 			}
 			ReporterDesign.Column(1).Width =40;
 			ReporterDesign.Column(ReporterDesign.Cols-1).Width =20;
@@ -1165,8 +1164,7 @@ namespace FlexReporter
 				// 2 and row 5 give "C5".
 				index[1] =32;
 			}
-			System.Text.Encoding ascii = System.Text.Encoding.ASCII;
-			string name = ascii.GetString(index,0,2).Trim();
+			string name = System.Text.Encoding.ASCII.GetString(index,0,2).Trim();
 			return (name+row.ToString());
 		}
 		/// <summary>
@@ -1177,10 +1175,8 @@ namespace FlexReporter
 		private void InitFontSize()
 		{
 			fontSize = new DataTable("FontSize");
-			DataColumn tmp = new DataColumn("Size",Type.GetType("System.Double"));
-			fontSize.Columns.Add(tmp);
-			tmp = new DataColumn("Name",Type.GetType("System.String"));
-			fontSize.Columns.Add(tmp);
+			fontSize.Columns.Add("Size",typeof(double));
+			fontSize.Columns.Add("Name",typeof(string));
 			DataRow tmpRow = fontSize.NewRow();
 			tmpRow["Size"] = 42;
 			tmpRow["Name"] = "初号";
@@ -1344,20 +1340,15 @@ namespace FlexReporter
 			// Name is the primary key, so names must be unique. Sizes can repeat: 9 appears as
 			// both "小五" and "9", and the first match wins in SetCurrentFont.
 			fontSize.AcceptChanges();
-			DataColumn [] PrimaryKeyColumns = new DataColumn[1];
-			PrimaryKeyColumns[0] =fontSize.Columns[1];
-			fontSize.PrimaryKey =PrimaryKeyColumns;
+			fontSize.PrimaryKey =new DataColumn[]{fontSize.Columns["Name"]};
 		}
 		private void GetFontFamily()
 		{
 			fontBox.Items.Clear();
-			FontFamily family;
-			FontFamily [] fontFamilies;
-			fontFamilies = FontFamily.Families;
+			FontFamily [] fontFamilies = FontFamily.Families;
 				for(int i = 0; i < fontFamilies.Length; i++)
 				{ 
-					family = fontFamilies[i];
-					fontBox.Items.Add(family.Name);
+					fontBox.Items.Add(fontFamilies[i].Name);
 				}
 		}
 		private void SetCurrentFont()
@@ -1365,13 +1356,12 @@ namespace FlexReporter
 			// IndexOf returns -1 if the cell's font is not installed, and that clears the
 			// selection.
 			fontBox.SelectedIndex =fontBox.Items.IndexOf(ReporterDesign.ActiveCell.Font.Name);
-			int index = 0;float tmpSize;
+			int index = 0;
 			// The match is exact float equality, so a size that is not in the table leaves the
 			// size box unchanged.
 			foreach(DataRow row in fontSize.Rows)
 			{
-				tmpSize = float.Parse( row["Size"].ToString());
-				if(ReporterDesign.ActiveCell.Font.Size ==tmpSize)
+				if(ReporterDesign.ActiveCell.Font.Size ==float.Parse( row["Size"].ToString()))
 				{
 					fontSizeBox.SelectedIndex =index;
 					break;
@@ -1757,8 +1747,7 @@ namespace FlexReporter
 				if(ReporterDesign.Cell(r,1).Tag.IndexOf(tag)!=-1)
 					if(Char.IsDigit(ReporterDesign.Cell(r,1).Tag,0))
 					{
-						string t = ReporterDesign.Cell(r,1).Tag;
-						tmp = int.Parse(t.Substring(0,1));
+						tmp = int.Parse(ReporterDesign.Cell(r,1).Tag.Substring(0,1));
 						if(tmp>max)
 						{
 							max=tmp;
@@ -1900,8 +1889,7 @@ namespace FlexReporter
 			ReporterDesign.AutoRedraw=false;
 			for(int i = ReporterDesign.Selection.FirstRow;i<=ReporterDesign.Selection.LastRow;i++)
 			{
-				Range tmp = ReporterDesign.Range(i,ReporterDesign.Selection.FirstCol,i,ReporterDesign.Selection.LastCol);
-				tmp.Merge();
+				ReporterDesign.Range(i,ReporterDesign.Selection.FirstCol,i,ReporterDesign.Selection.LastCol).Merge();
 			}
 			ReporterDesign.AutoRedraw=true;
 			ReporterDesign.Refresh();			
@@ -1913,8 +1901,7 @@ namespace FlexReporter
 			ReporterDesign.AutoRedraw=false;
 			for(int i = ReporterDesign.Selection.FirstCol;i<=ReporterDesign.Selection.LastCol;i++)
 			{
-				Range tmp = ReporterDesign.Range(ReporterDesign.Selection.FirstRow,i ,ReporterDesign.Selection.LastRow,i);
-				tmp.Merge();
+				ReporterDesign.Range(ReporterDesign.Selection.FirstRow,i ,ReporterDesign.Selection.LastRow,i).Merge();
 			}
 			ReporterDesign.AutoRedraw=true;
 			ReporterDesign.Refresh();			
@@ -2125,10 +2112,9 @@ namespace FlexReporter
 		{
 			int row = cell.Row;
 			int col = cell.Col;
-			string tmp = cell.Text;
 			if(!adjacent)
 			{
-				while(!cell.Tag.ToString().StartsWith("||"))
+				while(!cell.Tag.StartsWith("||"))
 				{
 					row --;
 					if(row<0) 
@@ -2147,7 +2133,7 @@ namespace FlexReporter
 			}
 			else
 			{
-				while(!cell.Tag.ToString().StartsWith("||"))
+				while(!cell.Tag.StartsWith("||"))
 				{
 					col --;
 					if(col<0) 
@@ -2252,10 +2238,10 @@ namespace FlexReporter
 				for(int c=1;c<ReporterDesign.Cols;c++)
 				{
 					fieldCell = ReporterDesign.Cell(r,c);
-					if(fieldCell.Tag.ToString().StartsWith("^"))
+					if(fieldCell.Tag.StartsWith("^"))
 					{
 						string fieldName = fieldCell.Text;
-						oldTags = fieldCell.Tag.ToString().Split(separator);
+						oldTags = fieldCell.Tag.Split(separator);
 						tags[0] = oldTags[0];
 						for(int i =0;i<table.Rows.Count;i++)
 						{
@@ -2602,8 +2588,7 @@ namespace FlexReporter
 					picBox.Visible = true;
 			}
 				SetCurrentFont();
-			StatusBarPanel panel2 = statusBar.Panels[1];
-			panel2.Text =GetCellName(ReporterDesign.ActiveCell.Row,ReporterDesign.ActiveCell.Col -2) +
+			statusBarPanel2.Text =GetCellName(ReporterDesign.ActiveCell.Row,ReporterDesign.ActiveCell.Col -2) +
 				": 高="+ReporterDesign.ActiveCell.Bounds.Height.ToString() +
 				" 宽="+ReporterDesign.ActiveCell.Bounds.Width.ToString();	
 		}
