@@ -1804,6 +1804,7 @@ namespace FlexReporter
 		{
 			CreateReporter("");
 			LockedEdge(true);
+			fileName="";
 		}
       
 		private void copy_Click(object sender, System.EventArgs e)

@@ -83,14 +83,11 @@ namespace FlexReporter.Tests
 				Ui.AnswerFile(path);
 				Ui.Menu(form, 0, "另存为[&A]");
 				Assert.Equal(path, form.FileName);
-			}
-			using(CellDesign form = Ui.Start())
-			{
+				Ui.Menu(form, 0, "新  建[&N]");
 				Ui.AnswerFile(path);
 				Ui.Menu(form, 0, "打  开[&O]");
 				Assert.Equal(path, form.FileName);
-				Grid grid = Ui.Grid(form);
-				Cell cell = grid.Cell(3, 3);
+				cell = grid.Cell(3, 3);
 				Assert.Equal(8, grid.Rows);
 				Assert.Equal("a\tb\nc", cell.Text);
 				Assert.Equal("^1,0,0,0,2,1,0", cell.Tag);
